@@ -47,7 +47,9 @@ http {
 	}
 }
 CONF
-fastcgi-mono-server4 /applications=/:$ROOT/src/ /socket=tcp:127.0.0.1:$FCGI_PORT &
+LOG=/dev/stderr
+[ "$1" = test ] && LOG=src/App_Data/host.log
+fastcgi-mono-server4 /applications=/:$ROOT/src/ /socket=tcp:127.0.0.1:$FCGI_PORT 2>>$LOG &
 HOST_PIDS=$!
 /usr/sbin/nginx -c $RUN/nginx.conf &
 HOST_PIDS="$HOST_PIDS $!"

@@ -354,7 +354,7 @@ namespace Ixlelin.UserPanel
                     this._XEventArgs.Data["LOOKUP_COLUMN_NAME"] = "LCBK_CODE";
 
                     this._UID02139AV.ZZPanels["UID02139A", "lookup"] = this._UID02139AV.ZZLookup;
-                    this._UID02139AV.ZZPanels["UID02139A", "column"] = this._UID02139AV.ZZLookup;
+                    this._UID02139AV.ZZPanels["UID02139A", "column"] = this._UID02139AV.ZZWebOption;
                 }
 
             }
