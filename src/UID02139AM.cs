@@ -418,6 +418,7 @@ namespace Ixlelin.UserPanel
                 _Entity.USECURITY_CODE4 = objEntity.ZSECURITY_CODE4;
                 _Entity.USECURITY_CODE5 = objEntity.ZSECURITY_CODE5;
                 _Entity.USECURITY_CODE6 = objEntity.ZSECURITY_CODE6;
+                _Entity.USECURITY_RIGHT = objEntity.ZSECURITY_RIGHT;
                 _Entity.DATA_STATUS_CODE = "Verified";
             }
             return _Entity;
@@ -488,6 +489,7 @@ namespace Ixlelin.UserPanel
             _Entity.USECURITY_CODE4 = objEntity.ZSECURITY_CODE4;
             _Entity.USECURITY_CODE5 = objEntity.ZSECURITY_CODE5;
             _Entity.USECURITY_CODE6 = objEntity.ZSECURITY_CODE6;
+            _Entity.USECURITY_RIGHT = objEntity.ZSECURITY_RIGHT;
             objEntity.LCBK_CODE = _Entity.LCBK_CODE;
             objEntity.LCBK_NAME01 = _Entity.LCBK_NAME01;
             this.Trans.SaveChanges(objEntity);
@@ -554,6 +556,7 @@ namespace Ixlelin.UserPanel
                     _Entity.USECURITY_CODE4 = objEntity.ZSECURITY_CODE4;
                     _Entity.USECURITY_CODE5 = objEntity.ZSECURITY_CODE5;
                     _Entity.USECURITY_CODE6 = objEntity.ZSECURITY_CODE6;
+                    _Entity.USECURITY_RIGHT = objEntity.ZSECURITY_RIGHT;
                     _Entity.DATA_STATUS_CODE = "Verified";
                 }
                 else

@@ -69,7 +69,7 @@ namespace Ixlelin.UserPanel.Tests
 		public void RecordFillsTheSecurityBlock()
 		{
 			Page.Banks("B001");
-			Page.Sql("UPDATE LCBANKM SET ZADD_DATE = '2026-03-04 05:06:07', ZADD_USER = 'ANN', ZCHG_DATE = '2026-04-05 06:07:08', ZCHG_USER = 'BOB', ZSECURITY_CODE1 = 'HQ', ZSECURITY_CODE6 = 'S6'");
+			Page.Sql("UPDATE LCBANKM SET ZADD_DATE = '2026-03-04 05:06:07', ZADD_USER = 'ANN', ZCHG_DATE = '2026-04-05 06:07:08', ZCHG_USER = 'BOB', ZSECURITY_CODE1 = 'HQ', ZSECURITY_CODE6 = 'S6', ZSECURITY_RIGHT = 7");
 			string cPage = Page.Get("ZZLiveBlock=FULL01");
 			Assert.Equal("2026/03/04 05:06:07", Page.Caption(cPage, "Txt_LCBANKM_UZADD_DATE"));
 			Assert.Equal("ANN", Page.Caption(cPage, "Txt_LCBANKM_UZADD_USER"));
@@ -77,6 +77,7 @@ namespace Ixlelin.UserPanel.Tests
 			Assert.Equal("BOB", Page.Caption(cPage, "Txt_LCBANKM_UZCHG_USER"));
 			Assert.Equal("HQ", Page.Caption(cPage, "Txt_LCBANKM_USECURITY_CODE1"));
 			Assert.Equal("S6", Page.Caption(cPage, "Txt_LCBANKM_USECURITY_CODE6"));
+			Assert.Equal("7", Page.Caption(cPage, "Txt_LCBANKM_USECURITY_RIGHT"));
 		}
 
 		[Fact]
