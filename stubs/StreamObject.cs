@@ -429,7 +429,8 @@ namespace Dot.StreamObject
 		{
 			foreach (PropertyInfo objProperty in objType.GetProperties())
 			{
-				if (Mapping(objProperty) != null && Mapping(objProperty).ColumnName == cColumn)
+				AttributeMapping objMapping = Mapping(objProperty);
+				if (objMapping != null && objMapping.ColumnName == cColumn)
 				{
 					return objProperty;
 				}

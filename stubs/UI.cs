@@ -240,18 +240,20 @@ namespace Ixlelin.Framework.UI
 
 		public VContexts getVContexts(string cUID_CODE, string cName)
 		{
-			Spliter objSpliter = new Spliter(this[cUID_CODE, cName]);
-			objSpliter.DecodeBase64 = true;
-			objSpliter.Split();
-			return objSpliter;
+			return Read(this[cUID_CODE, cName]);
 		}
 
 		internal void Load(string cText)
 		{
+			this._Values = Read(cText);
+		}
+
+		private static VContexts Read(string cText)
+		{
 			Spliter objSpliter = new Spliter(cText);
 			objSpliter.DecodeBase64 = true;
 			objSpliter.Split();
-			this._Values = objSpliter;
+			return objSpliter;
 		}
 
 		public override string ToString()
