@@ -360,9 +360,8 @@ namespace Ixlelin.UserPanel
             }
             else if (cDefined_Code == "PICKUP")
             {
-                // ZZEventOpts holds pairs separated by '|', each written as name=value with the
-                // value in Base64. This is the same form PK_DATA produces, so a picked row yields
-                // its LCBK_CODE here.
+                // ZZEventOpts holds pairs separated by '|', each the Base64 of name=value. This is
+                // the same form PK_DATA produces, so a picked row yields its LCBK_CODE here.
                 Spliter oSpliter = new Spliter(this._UID02139AV.ZZEventOpts); 
                     oSpliter.Separator = '|';
                     oSpliter.Separatorb = '=';

@@ -51,7 +51,7 @@ namespace Ixlelin.UserPanel
         /// <returns>UID02139AE</returns>
         public UID02139AE Verify (UID02139AE _Entity)
         {
-            _Entity.LCBK_CODE = _Entity.LCBK_CODE.Trim();
+            _Entity.LCBK_CODE = this._Convert.ToString(_Entity.LCBK_CODE).Trim();
             if (Util.IsNullOrEmpty(_Entity.LCBK_CODE))
             {
                 _Entity.Exceptions.Add(
@@ -150,7 +150,7 @@ namespace Ixlelin.UserPanel
 
             QueryRows queryRows = new QueryRows(Trans);
             queryRows.CommandText = _zzQLite.SQLStatement;
-            queryRows.Top = 10;
+            queryRows.Top = objEventArgs.Top;
             queryRows.Open();
             Wxf _wxf = new Wxf();
 			_wxf.XDeclareStart();

@@ -237,8 +237,8 @@ namespace Ixlelin.UserPanel
 			bool ZZLOOKUP_ANY_COLUMN = objZZSetting.getBoolean("ZZLOOKUP_ANY_COLUMN", "YES");
 			if (ZZLOOKUP_ANY_COLUMN) {
 				_WebOption.Add("ZZLOOKUP_ANY_COLUMN", _Captions.Caption( UID_CODE, "lbl_ZZLOOKUP_ANY_COLUMN"));
-				_WebOption.STATUS_CODE = "HIDDEN";
-				_WebOption.VIEW_STAGEU_CODE = "HIDDEN";
+				_WebOption.STATUS_CODE = "VIEW";
+				_WebOption.VIEW_STAGEU_CODE = "";
 			}
 			_WebOption.Add("LCBANKM.LCBK_CODE", _Captions.Caption( UID_CODE, "lbl_LCBK_CODE"));
 			_WebOption.Add("LCBANKM.LCBK_NAME01", _Captions.Caption( UID_CODE, "lbl_LCBK_NAME01"));

@@ -79,6 +79,9 @@ namespace Ixlelin.UserPanel.Tests
 			Assert.Equal("ADDNEW", Page.Field(cPage, "ZZVIEW_STATUS_CODE"));
 			Assert.Equal("B005", Page.Field(cPage, "Txt_LCBANKM_LCBK_CODE"));
 			Assert.Contains("LCBK_CODE: DataMiss", Page.Exceptions(Save("FULL01", "ADDNEW", " ", "Some Bank")));
+			UID02139AM objModel = Page.Model("ADMIN", "FULL01");
+			Assert.Equal("LCBK_CODE", objModel.AddNew(new UID02139AE { LCBK_CODE = null, LCBK_NAME01 = "No code" }).Exceptions[0].Name);
+			Assert.Equal("LCBK_CODE", objModel.Update(new UID02139AE { LCBK_CODE = null, LCBK_NAME01 = "No code" }).Exceptions[0].Name);
 			Assert.Contains("DataExist B001", Page.Exceptions(Save("FULL01", "ADDNEW", "B001", "Again")));
 			Assert.Contains("DataMiss", Page.Exceptions(Save("FULL01", "UPDATE", "B001", "")));
 			Assert.Contains("DataNotFd", Page.Exceptions(Save("FULL01", "UPDATE", "B009", "Nine")));

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
-using Dot.StreamObject;
+using System.Linq;
 using Ixlelin.Framework;
 using Xunit;
 
@@ -20,7 +19,7 @@ namespace Ixlelin.UserPanel.Tests
 		{
 			Page.Banks("B001|Alpha|10", "B002|Beta|10", "B003|Gamma B001 branch|10");
 			string cPage = Lookup("ZZLOOKUP_ANY_COLUMN", "B001");
-			Assert.Equal("ZZLOOKUP_ANY_COLUMN", Page.Field(cPage, "Txt_Quick_Field"));
+			Assert.Contains("<select name=\"Txt_Quick_Field\"><option value=\"ZZLOOKUP_ANY_COLUMN\" selected>Any column</option><option value=\"LCBANKM.LCBK_CODE\">", cPage);
 			Assert.Equal("Alpha", Page.Field(cPage, "Txt_LCBANKM_LCBK_NAME01"));
 			Assert.Equal(new[] { "*B001", "B003" }, Page.Grid(cPage));
 			Assert.Equal("Gamma B001 branch", Page.Field(Lookup("", "B003"), "Txt_LCBANKM_LCBK_NAME01"));
@@ -83,12 +82,7 @@ namespace Ixlelin.UserPanel.Tests
 		public void SearchOnTheModelGivesTheMatchingRowsWithTheirKeys()
 		{
 			Page.Banks("B001|Alpha|10", "B002|Beta|10", "B003|Alphorn|90");
-			AppDomain.CurrentDomain.SetData("DataDirectory", Path.GetDirectoryName(Page.Db));
-			UID02139AM objModel = new UID02139AM();
-			objModel.Trans = new StreamContext("IXLELIN");
-			objModel.ZZLOGON_ID = "VIEWER";
-			objModel.ZZLiveBlock = "VIEW01";
-			objModel.Initialize();
+			UID02139AM objModel = Page.Model("VIEWER", "VIEW01");
 			XEventArgs objArgs = new XEventArgs();
 			objArgs.Data["T1"] = "LCBANKM.LCBK_NAME01";
 			objArgs.Data["V1"] = "Al";
@@ -98,6 +92,10 @@ namespace Ixlelin.UserPanel.Tests
 			Assert.Single(objEntity.Wxf);
 			Assert.Equal("Alpha", objEntity.Wxf[0]["LCBK_NAME01"]);
 			Assert.Equal(new UID02139AE { LCBK_CODE = "B001" }.PK_DATA, objEntity.Wxf[0]["PK_DATA"]);
+			Page.Banks(Enumerable.Range(101, 12).Select(i => "B" + i).ToArray());
+			objArgs = new XEventArgs();
+			objArgs.Top = 11;
+			Assert.Equal(11, objModel.Search(objArgs, new UID02139AE()).Wxf.Count);
 			objModel.ZZLOGON_ID = "NOBODY";
 			objEntity = objModel.Search(objArgs, new UID02139AE());
 			Assert.Equal("NotAccessRight", objEntity.Exceptions[0].Logistic);

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Net.Http;
 using System.Text.RegularExpressions;
+using Dot.StreamObject;
 using Mono.Data.Sqlite;
 using Xunit;
 
@@ -87,6 +88,18 @@ namespace Ixlelin.UserPanel.Tests
 					return Convert.ToString(objCommand.ExecuteScalar());
 				}
 			}
+		}
+
+		/// <summary>The model in this process, on the page's database, for that logon and live block.</summary>
+		public static UID02139AM Model(string cLogon, string cLiveBlock)
+		{
+			AppDomain.CurrentDomain.SetData("DataDirectory", Path.GetDirectoryName(Db));
+			UID02139AM objModel = new UID02139AM();
+			objModel.Trans = new StreamContext("IXLELIN");
+			objModel.ZZLOGON_ID = cLogon;
+			objModel.ZZLiveBlock = cLiveBlock;
+			objModel.Initialize();
+			return objModel;
 		}
 
 		/// <summary>Replaces the banks by these, each "CODE" or "CODE|NAME|SECURITY_RIGHT".</summary>

@@ -17,13 +17,13 @@ namespace Ixlelin.UserPanel.Tests
 			cPage = Page.Post("FULL01", "ZZEventArgs=RETRIEVE,ACTIVETAB", "ZZPanels=" + Page.Field(cPage, "ZZPanels"));
 			Assert.Equal("Alphorn", Page.Field(cPage, "Txt_LCBANKM_LCBK_NAME01"));
 			Assert.Equal("Alph", Page.Field(cPage, "Txt_Quick_Lookup"));
-			Assert.Equal("ZZLOOKUP_ANY_COLUMN", Page.Field(cPage, "Txt_Quick_Field"));
+			Assert.Contains("<option value=\"ZZLOOKUP_ANY_COLUMN\" selected>", cPage);
 			Assert.Equal("S1", Page.Caption(cPage, "Txt_LCBANKM_USTAGE_CODE"));
 			Assert.Equal(new[] { "B001", "*B003" }, Page.Grid(cPage));
 			cPage = Page.Post("FULL01", "ZZEventArgs=RETRIEVE,LOOKUP", "Txt_Quick_Lookup=B002");
 			cPage = Page.Post("FULL01", "ZZEventArgs=RETRIEVE,ACTIVETAB", "ZZPanels=" + Page.Field(cPage, "ZZPanels"));
 			Assert.Equal("Beta", Page.Field(cPage, "Txt_LCBANKM_LCBK_NAME01"));
-			Assert.Equal("ZZLOOKUP_ANY_COLUMN", Page.Field(cPage, "Txt_Quick_Field"));
+			Assert.Contains("<option value=\"ZZLOOKUP_ANY_COLUMN\" selected>", cPage);
 		}
 
 		[Fact]
