@@ -128,7 +128,7 @@ namespace Ixlelin.Framework.UI
 		}
 	}
 
-	/// <summary>A select whose chosen entry is Text (the first when empty), or a hidden input when HIDDEN.</summary>
+	/// <summary>A select whose chosen entry is Text (the first when empty).</summary>
 	public class WebOption : AComponent
 	{
 		private List<string[]> _Entries = new List<string[]>();
@@ -141,11 +141,6 @@ namespace Ixlelin.Framework.UI
 		internal override void Render(HtmlTextWriter objWriter, string cView)
 		{
 			string cChosen = this.Text != "" || this._Entries.Count == 0 ? this.Text : this._Entries[0][0];
-			if (this.STATUS_CODE == "HIDDEN")
-			{
-				Hidden(objWriter, this.Name, cChosen);
-				return;
-			}
 			objWriter.Write("<select name=\"" + E(this.Name) + "\">");
 			foreach (string[] cEntry in this._Entries)
 			{
