@@ -155,10 +155,8 @@ namespace Ixlelin.UserPanel
             Wxf _wxf = new Wxf();
 			_wxf.XDeclareStart();
 
-            AttributeMapping _attributeMapping;
-            foreach (AttributeMapping _am in _zzQLite.AttributeMappings)
+            foreach (AttributeMapping _attributeMapping in _zzQLite.AttributeMappings)
             {
-                _attributeMapping = _am;
                 _wxf.XDeclare(_attributeMapping);
             }
             _wxf.XDeclareFinal();
@@ -172,9 +170,8 @@ namespace Ixlelin.UserPanel
                 _PK_DATA = "";
                 _wxf.AddNew();
                 col_no = 0;
-                foreach (AttributeMapping _am in _zzQLite.AttributeMappings)
+                foreach (AttributeMapping _attributeMapping in _zzQLite.AttributeMappings)
                 {
-                    _attributeMapping = _am;
                     _value = queryRows[col_no];
                     _wxf[_attributeMapping.Name] = _value;
                     _zzCOLUMN.getDefault(
@@ -294,23 +291,23 @@ namespace Ixlelin.UserPanel
                     ZZTrace.Debug(ZFILE_NAME, "...LOOKUP_DATA...[" +
                         objEventArgs.Data["LOOKUP_DATA"]);
                     //START : LOOKUP_COLUMN_NAME AND LOOKUP_DATA.
-                    string LukupC = objEventArgs.Data["LOOKUP_COLUMN_NAME"];
-                    string LukupD = objEventArgs.Data["LOOKUP_DATA"];
-                    LukupC = LukupC+";";
-                    string[] LukupCs = LukupC.Split(
+                    string LookupColumns = objEventArgs.Data["LOOKUP_COLUMN_NAME"];
+                    string LookupData = objEventArgs.Data["LOOKUP_DATA"];
+                    LookupColumns = LookupColumns+";";
+                    string[] LookupColumnNames = LookupColumns.Split(
                         new char[]{';'});
-                    string LukupS;
-                    for (int LukupI = 0; LukupI < LukupCs.Length; LukupI++)
+                    string LookupColumn;
+                    for (int LookupIndex = 0; LookupIndex < LookupColumnNames.Length; LookupIndex++)
                     {
-                        LukupS = LukupCs[LukupI];
+                        LookupColumn = LookupColumnNames[LookupIndex];
                         if (objEventArgs.Data.Count > 1)
                         {
                             Condition _c = objCondition.NewCondition();
-                            _c.Expression(LukupS, LukupD);
+                            _c.Expression(LookupColumn, LookupData);
                         }
                         else
                         {
-                            objCondition.Expression(LukupS, LukupD);
+                            objCondition.Expression(LookupColumn, LookupData);
                         }
                     }
                     //END : LOOKUP_COLUMN_NAME AND LOOKUP_DATA.
