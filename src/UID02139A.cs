@@ -560,7 +560,6 @@ namespace Ixlelin.UserPanel
 		{
 			_UID02139AV.OnInit(objHttpContext);
 			base.DbName = _UID02139AV.DbName;
-			base.DbName = _UID02139AV.DbName;
 			base.ZZEventArgs = _UID02139AV.ZZEventArgs;
 			base.ZZVIEW_STATUS_CODE = _UID02139AV.ZZVIEW_STATUS_CODE; 
 

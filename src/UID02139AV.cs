@@ -237,8 +237,6 @@ namespace Ixlelin.UserPanel
 			bool ZZLOOKUP_ANY_COLUMN = objZZSetting.getBoolean("ZZLOOKUP_ANY_COLUMN", "YES");
 			if (ZZLOOKUP_ANY_COLUMN) {
 				_WebOption.Add("ZZLOOKUP_ANY_COLUMN", _Captions.Caption( UID_CODE, "lbl_ZZLOOKUP_ANY_COLUMN"));
-				_WebOption.STATUS_CODE = "VIEW";
-				_WebOption.VIEW_STAGEU_CODE = "";
 			}
 			_WebOption.Add("LCBANKM.LCBK_CODE", _Captions.Caption( UID_CODE, "lbl_LCBK_CODE"));
 			_WebOption.Add("LCBANKM.LCBK_NAME01", _Captions.Caption( UID_CODE, "lbl_LCBK_NAME01"));
@@ -427,7 +425,6 @@ namespace Ixlelin.UserPanel
 			// attached through AuthObject like the audit fields, but outside the rights check.
 			objLCBANKM_XUID_CODE.Text = UID_CODE;
 			oXForm.AuthObject(objLCBANKM_XUID_CODE);
-			String lbl_XFILLER01 = _Captions.Caption( UID_CODE, "lbl_XUID_CODE");
 			// Dependencies are loaded after every control has been added to the form. They are
 			// attached to the form before the form is added to the window.
 			objXDepend.Process();
