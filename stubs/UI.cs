@@ -53,14 +53,14 @@ namespace Ixlelin.Framework.UI
 		public bool NEW_CELL { get { return this._NEW_CELL; } set { this._NEW_CELL = value; } }
 		public bool LINE_REVEAL { get { return this._LINE_REVEAL; } set { this._LINE_REVEAL = value; } }
 
-		internal static string E(string cText)
+		internal static string Encode(string cText)
 		{
 			return HttpUtility.HtmlAttributeEncode(cText);
 		}
 
 		internal static void Hidden(HtmlTextWriter objWriter, string cName, string cValue)
 		{
-			objWriter.Write("<input type=\"hidden\" name=\"" + E(cName) + "\" value=\"" + E(cValue) + "\">");
+			objWriter.Write("<input type=\"hidden\" name=\"" + Encode(cName) + "\" value=\"" + Encode(cValue) + "\">");
 		}
 
 		internal virtual void Render(HtmlTextWriter objWriter, string cView)
@@ -71,12 +71,12 @@ namespace Ixlelin.Framework.UI
 				return;
 			}
 			bool bEdit = ("," + this._STATUS_CODE + ",").Contains("," + (cView == "" ? "VIEW" : cView) + ",");
-			objWriter.Write("<label>" + E(this._Caption) + (this._Compulsory ? " *" : "") + "</label> <input type=\"" + this.InputType
-				+ "\" name=\"" + E(this._Name) + "\" value=\"" + E(this.InputType == "checkbox" ? "Y" : this._Text) + "\""
+			objWriter.Write("<label>" + Encode(this._Caption) + (this._Compulsory ? " *" : "") + "</label> <input type=\"" + this.InputType
+				+ "\" name=\"" + Encode(this._Name) + "\" value=\"" + Encode(this.InputType == "checkbox" ? "Y" : this._Text) + "\""
 				+ (this._Length > 0 ? " maxlength=\"" + this._Length + "\"" : "")
 				+ (this.InputType == "checkbox" && this._Text == "Y" ? " checked" : "")
 				+ (bEdit ? (this._Compulsory ? " required" : "") : " readonly")
-				+ (this.Depend != "" ? " data-depend=\"" + E(this.Depend) + "\"" : "") + ">");
+				+ (this.Depend != "" ? " data-depend=\"" + Encode(this.Depend) + "\"" : "") + ">");
 		}
 	}
 
@@ -124,7 +124,7 @@ namespace Ixlelin.Framework.UI
 	{
 		internal override void Render(HtmlTextWriter objWriter, string cView)
 		{
-			objWriter.Write("<label>" + E(this.Caption) + "</label> <span id=\"" + E(this.Name) + "\">" + E(this.Text) + "</span>");
+			objWriter.Write("<label>" + Encode(this.Caption) + "</label> <span id=\"" + Encode(this.Name) + "\">" + Encode(this.Text) + "</span>");
 		}
 	}
 
@@ -141,10 +141,10 @@ namespace Ixlelin.Framework.UI
 		internal override void Render(HtmlTextWriter objWriter, string cView)
 		{
 			string cChosen = this.Text != "" || this._Entries.Count == 0 ? this.Text : this._Entries[0][0];
-			objWriter.Write("<select name=\"" + E(this.Name) + "\">");
+			objWriter.Write("<select name=\"" + Encode(this.Name) + "\">");
 			foreach (string[] cEntry in this._Entries)
 			{
-				objWriter.Write("<option value=\"" + E(cEntry[0]) + "\"" + (cEntry[0] == cChosen ? " selected" : "") + ">" + E(cEntry[1]) + "</option>");
+				objWriter.Write("<option value=\"" + Encode(cEntry[0]) + "\"" + (cEntry[0] == cChosen ? " selected" : "") + ">" + Encode(cEntry[1]) + "</option>");
 			}
 			objWriter.Write("</select>");
 		}
@@ -168,7 +168,7 @@ namespace Ixlelin.Framework.UI
 		{
 			objWriter.Write("<p class=\"lookup\">");
 			this._XWebOption.Render(objWriter, cView);
-			objWriter.Write(" <input type=\"text\" name=\"" + E(this.Name) + "\" value=\"" + E(this.Text) + "\"> <button type=\"button\" onclick=\"zz('RETRIEVE,LOOKUP')\">Lookup</button></p>");
+			objWriter.Write(" <input type=\"text\" name=\"" + Encode(this.Name) + "\" value=\"" + Encode(this.Text) + "\"> <button type=\"button\" onclick=\"zz('RETRIEVE,LOOKUP')\">Lookup</button></p>");
 		}
 	}
 
@@ -378,16 +378,16 @@ namespace Ixlelin.Framework.UI
 			objWriter.Write("<table class=\"grid\"><tr>");
 			foreach (AttributeMapping objMapping in this._Columns)
 			{
-				objWriter.Write("<th>" + E(objCaptions.Caption(this.UID_CODE, "lbl_" + objMapping.Name)) + "</th>");
+				objWriter.Write("<th>" + Encode(objCaptions.Caption(this.UID_CODE, "lbl_" + objMapping.Name)) + "</th>");
 			}
 			objWriter.Write("</tr>");
 			for (int iRow = 0; iRow < this._Wxf.Count && iRow < this._PageSize; iRow++)
 			{
 				string cPK_DATA = (string)this._Wxf[iRow]["PK_DATA"];
-				objWriter.Write("<tr onclick=\"zz('RETRIEVE,PICKUP','','" + E(cPK_DATA) + "')\"" + (cPK_DATA == this._Pointer_Value ? " class=\"current\"" : "") + ">");
+				objWriter.Write("<tr onclick=\"zz('RETRIEVE,PICKUP','','" + Encode(cPK_DATA) + "')\"" + (cPK_DATA == this._Pointer_Value ? " class=\"current\"" : "") + ">");
 				foreach (AttributeMapping objMapping in this._Columns)
 				{
-					objWriter.Write("<td>" + E(Convert.ToString(this._Wxf[iRow][objMapping.Name])) + "</td>");
+					objWriter.Write("<td>" + Encode(Convert.ToString(this._Wxf[iRow][objMapping.Name])) + "</td>");
 				}
 				objWriter.Write("</tr>");
 			}
@@ -458,8 +458,8 @@ namespace Ixlelin.Framework.UI
 			objCaptions.Trans = this.Trans;
 			objCaptions.DbName = this.DbName;
 			objCaptions.LoadCaption();
-			objWriter.Write("<!DOCTYPE html><html><head><meta charset=\"utf-8\"><title>" + E(this.UID_CODE) + "</title><script>function zz(a,s,o){var f=document.forms[0];"
-				+ "f.ZZEventArgs.value=a;f.ZZEventStatus.value=s||'';f.ZZEventOpts.value=o||'';f.submit();}</script></head><body><form method=\"post\" action=\"" + E(this.UID_CODE) + ".aspx\">");
+			objWriter.Write("<!DOCTYPE html><html><head><meta charset=\"utf-8\"><title>" + Encode(this.UID_CODE) + "</title><script>function zz(a,s,o){var f=document.forms[0];"
+				+ "f.ZZEventArgs.value=a;f.ZZEventStatus.value=s||'';f.ZZEventOpts.value=o||'';f.submit();}</script></head><body><form method=\"post\" action=\"" + Encode(this.UID_CODE) + ".aspx\">");
 			this._WindowsStatus["LOGON_LANG"] = this._LOGON_LANG;
 			foreach (KeyValuePair<string, string> objPair in this._WindowsStatus.Values)
 			{
@@ -473,18 +473,18 @@ namespace Ixlelin.Framework.UI
 				Hidden(objWriter, cName, "");
 			}
 			Hidden(objWriter, "ZZPanels", this._Panels.ToString());
-			objWriter.Write("<p class=\"tab\"><a href=\"#\" onclick=\"zz('RETRIEVE,ACTIVETAB')\">" + E(this.UID_CODE) + "</a></p><ul class=\"exceptions\">");
+			objWriter.Write("<p class=\"tab\"><a href=\"#\" onclick=\"zz('RETRIEVE,ACTIVETAB')\">" + Encode(this.UID_CODE) + "</a></p><ul class=\"exceptions\">");
 			foreach (LogisticException objException in this._Exceptions)
 			{
 				string cText = objCaptions.Caption(this.UID_CODE, objException.Logistic);
-				objWriter.Write("<li>" + E(objException.Name) + ": " + E(objException.Logistic) + " " + E(objException.Refx) + (cText == objException.Logistic ? "" : " " + E(cText)) + "</li>");
+				objWriter.Write("<li>" + Encode(objException.Name) + ": " + Encode(objException.Logistic) + " " + Encode(objException.Refx) + (cText == objException.Logistic ? "" : " " + Encode(cText)) + "</li>");
 			}
 			objWriter.Write("</ul><p class=\"toolbar\">");
 			foreach (VContexts objButton in this._ToolBar)
 			{
 				if (ZZBTNS.Listed(objButton["VIEW_STATUS_CODE"], cView))
 				{
-					objWriter.Write("<button type=\"button\" onclick=\"zz('" + E(objButton["EVENT_ARGS"]) + "','" + E(objButton["EVENT_STATUS"]) + "')\">" + E(objButton["CAPTION"]) + "</button> ");
+					objWriter.Write("<button type=\"button\" onclick=\"zz('" + Encode(objButton["EVENT_ARGS"]) + "','" + Encode(objButton["EVENT_STATUS"]) + "')\">" + Encode(objButton["CAPTION"]) + "</button> ");
 				}
 			}
 			objWriter.Write("</p>");
